@@ -1063,10 +1063,10 @@ namespace DocumentScan
 				bool byes = multiImagelistDisplayControl1.ImageCount > 0;
 
 				menuItemZoom.Visible =          byes;
-				menuItemModeNormal.Checked =    multiImagelistDisplayControl1.SizeMode == RasterViewerSizeMode.Normal;
-				menuItemModeStretch.Checked =   multiImagelistDisplayControl1.SizeMode == RasterViewerSizeMode.Stretch;
-				menuItemModeFit.Checked =       multiImagelistDisplayControl1.SizeMode == RasterViewerSizeMode.Fit;
-				menuItemZoom.Enabled =          multiImagelistDisplayControl1.SizeMode == RasterViewerSizeMode.Normal;
+				menuItemModeNormal.Checked =    multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.None;
+				menuItemModeStretch.Checked =   multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.Stretch;
+				menuItemModeFit.Checked =       multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.Fit;
+				menuItemZoom.Enabled =          multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.None;
 
 				if (multiImagelistDisplayControl1.ImageCount == 1)
 				{
