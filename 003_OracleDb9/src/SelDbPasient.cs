@@ -5,7 +5,7 @@ namespace OracleDb9
     using System.Data.OracleClient;
     using System.Runtime.CompilerServices;
 
-    public class SelDbPasient : System.ComponentModel.Component
+    public class SelDbPasient : System.ComponentModel.Component, ApDataSets.IDbConnect, ApDataSets.IDbPatient
     {
         private OracleDataAdapter oracleDataAdapterSelPas;
         private OracleConnection oracleConnection1;
