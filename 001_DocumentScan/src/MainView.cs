@@ -693,7 +693,8 @@ namespace DocumentScan
 
 		/// <summary>
 		/// Startup order matters. The license check runs first and closes the form if it fails or
-		/// is cancelled. m_ini must exist before InitializeTwain, which reads scanner settings from
+		/// is cancelled; the close is posted, because the window may not be closed while it is
+		/// still being created. m_ini must exist before InitializeTwain, which reads scanner settings from
 		/// it. The data controller is created only after a successful login, and the patient picker
 		/// opens last.
 		/// </summary>
@@ -709,13 +710,13 @@ namespace DocumentScan
                 bool sendErrorResponse = ShowExSpireInfo(false);
                 if (!sendErrorResponse)
                 {
-                    this.Close();
+                    this.BeginInvoke(new MethodInvoker(this.Close));
                     return;
                 }
             }
             else
             {
-                this.Close();
+                this.BeginInvoke(new MethodInvoker(this.Close));
                 return;
             }
 
@@ -737,7 +738,7 @@ namespace DocumentScan
 			// Anything but OK, including closing the dialog, ends the application.
 			if  (LoginDlgShow.DialogResult != DialogResult.OK )
 			{
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 			// dataCntr stays null until this point, which is why CheckIfChangesShouldBeSaved tests
