@@ -155,10 +155,10 @@ namespace Cyrara.UI.Lead
             int pageCount = image.PageCount;
             for (pageNumber = 1; pageNumber <= pageCount; pageNumber++)
             {
-                // Selects the page before AddImage stores the image. The layout runs only once,
-                // after the last page, instead of once per page.
+                // Selects the page and hands each viewer its own copy of it, so every viewer keeps
+                // its page. The layout runs only once, after the last page, instead of once per page.
                 image.Page = pageNumber;
-                AddImage(image, false);
+                AddImage(image.Clone(), false);
             }
             DoUpdate();
         }

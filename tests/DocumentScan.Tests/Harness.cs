@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OracleClient;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -343,21 +342,34 @@ namespace DocumentScan.Tests
 		}
 
 		/// <summary>
-		/// A two-page TIFF file with pages of the given widths.
+		/// A two-page TIFF file with white 8-bit grey pages of the given widths, written by hand
+		/// since System.Drawing under Mono can't add pages to a TIFF.
 		/// </summary>
 		public static string TwoPageTiff(int first, int second)
 		{
 			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tif");
-			ImageCodecInfo tiff = ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/tiff");
-			EncoderParameters flag = new EncoderParameters(1);
-			using (Bitmap page1 = new Bitmap(first, 300), page2 = new Bitmap(second, 300))
+			using (BinaryWriter tiff = new BinaryWriter(File.Create(file)))
 			{
-				flag.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
-				page1.Save(file, tiff, flag);
-				flag.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
-				page1.SaveAdd(page2, flag);
-				flag.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.SaveFlag, (long)EncoderValue.Flush);
-				page1.SaveAdd(flag);
+				tiff.Write(new byte[] { 0x49, 0x49, 42, 0 });
+				tiff.Write(8);
+				int[] widths = { first, second };
+				for (int page = 0; page < 2; page++)
+				{
+					int pixels = (int)tiff.BaseStream.Position + 2 + 9 * 12 + 4;
+					int next = page == 0 ? pixels + widths[page] * 300 : 0;
+					int[,] entries = { { 256, 4, widths[page] }, { 257, 4, 300 }, { 258, 3, 8 }, { 259, 3, 1 }, { 262, 3, 1 },
+						{ 273, 4, pixels }, { 277, 3, 1 }, { 278, 4, 300 }, { 279, 4, widths[page] * 300 } };
+					tiff.Write((short)9);
+					for (int e = 0; e < 9; e++)
+					{
+						tiff.Write((short)entries[e, 0]);
+						tiff.Write((short)entries[e, 1]);
+						tiff.Write(1);
+						tiff.Write(entries[e, 2]);
+					}
+					tiff.Write(next);
+					tiff.Write(Enumerable.Repeat((byte)255, widths[page] * 300).ToArray());
+				}
 			}
 			return file;
 		}
