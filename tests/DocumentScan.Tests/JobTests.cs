@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -198,15 +199,15 @@ namespace DocumentScan.Tests
 				App app = App.WithPatient();
 				app.NewDocument("", DateTime.Now, 0);
 				app.SelectDocument(0);
-				app.Toolbar("toolbarBtnSelectScanner");
 				App.ScannerPages(150, 160, 170);
+				app.Toolbar("toolbarBtnSelectScanner");
 				app.Toolbar("toolbarBtnScanNewPage");
 				Assert.Equal(new[] { 150, 160, 170 }, app.ShownWidths());
 				Assert.Equal("Totalt 3 sider", app.Status("statusBarPanelSide"));
 				app.Click("menuItemLagreSkanning");
 				DataTable pages = Db.Query("SELECT IMAGE FROM appuser.SCANIMAGE WHERE PASIENTNR = :P0 ORDER BY SIDENR", app.PatientId);
 				byte[] tiff = (byte[])pages.Rows[2][0];
-				Assert.Equal(new byte[] { 0x49, 0x49, 0x2A, 0x00 }, tiff.Take(4).ToArray());
+				Assert.Equal(5, new Bitmap(new MemoryStream(tiff)).GetPropertyItem(0x103).Value[0]);
 				RasterImage image = new RasterCodecs().Load(new MemoryStream(tiff));
 				Assert.Equal(170, image.Width);
 				Assert.Equal(1, image.BitsPerPixel);
@@ -340,14 +341,14 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job17_PrintPreviewHasOnePageForEachPage()
+		public void Job17_PrintPreviewHasEachPageWithItsOwnFooter()
 		{
 			Ui.Run(() =>
 			{
 				App app = App.WithPatient();
 				app.NewDocument("", DateTime.Now, 0);
 				app.SelectDocument(0);
-				app.Scan(100, 110, 120);
+				app.Scan(100, 100, 100);
 				PreviewPageInfo[] printed = null;
 				Ui.Answer<PrintPreviewDialog>(dialog =>
 				{
@@ -358,7 +359,13 @@ namespace DocumentScan.Tests
 					dialog.Close();
 				});
 				app.Viewer.ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => i.Text == "Print").PerformClick();
-				Assert.Equal(3, printed.Length);
+				// The pages are alike but for their footers, in the bottom left corner.
+				Func<PreviewPageInfo, string> footer = page =>
+				{
+					Bitmap image = (Bitmap)page.Image;
+					return string.Concat(Enumerable.Range(0, 300 * 80).Select(i => image.GetPixel(i % 300, image.Height - 80 + i / 300).R < 128 ? '#' : '.'));
+				};
+				Assert.Equal(3, printed.Select(footer).Where(f => f.Contains('#')).Distinct().Count());
 			});
 		}
 
