@@ -7,7 +7,7 @@ run="$root/.db/run"
 install_and_build() {
 	if ! command -v mono >/dev/null || ! command -v Xvfb >/dev/null || ! command -v cupsd >/dev/null \
 		|| ! command -v mariadbd >/dev/null || [ ! -e /usr/lib/cups/backend/cups-pdf ] \
-		|| ! ls /usr/lib/libgdiplus.so* /usr/lib/*/libgdiplus.so* >/dev/null 2>&1; then
+		|| [ -z "$(ls /usr/lib/libgdiplus.so* /usr/lib/*/libgdiplus.so* 2>/dev/null)" ]; then
 		apt-get update -q
 		DEBIAN_FRONTEND=noninteractive apt-get install -y -q mono-complete libgdiplus xvfb mariadb-server cups cups-pdf
 	fi

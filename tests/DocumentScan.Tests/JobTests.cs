@@ -148,7 +148,7 @@ namespace DocumentScan.Tests
 				Assert.Equal(2, Db.Query("SELECT * FROM appuser.SCANIMAGE WHERE PASIENTNR = :P0", app.PatientId).Rows.Count);
 				app.SelectDocument(0);
 				app.Click("menuItemFjenDokument");
-				Assert.Equal(0, app.Documents.Items.Count);
+				Assert.Empty(app.Documents.Items);
 				app.Click("menuItemLagreSkanning");
 				Assert.Equal(0, Db.Query("SELECT * FROM appuser.SCANREP WHERE PASIENTNR = :P0", app.PatientId).Rows.Count);
 				Assert.Equal(0, Db.Query("SELECT * FROM appuser.SCANIMAGE WHERE PASIENTNR = :P0", app.PatientId).Rows.Count);
