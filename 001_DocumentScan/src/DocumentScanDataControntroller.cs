@@ -150,12 +150,7 @@ namespace DocumentScan
 
 		public bool SaveChanges(ref string error)
 		{
-			if (m_Db.UpdateDataSource(m_Ds, ref error) < 0)
-			{
-				return false;
-			}
-			m_Ds.AcceptChanges();
-			return true;
+			return m_Db.UpdateDataSource(m_Ds, ref error) >= 0;
 		}
 	}
 }

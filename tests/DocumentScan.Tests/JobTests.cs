@@ -61,7 +61,9 @@ namespace DocumentScan.Tests
 			Ui.Run(() =>
 			{
 				App app = new App();
-				LoginDialog login = new LoginDialog(app.Dbc, app.Dbc);
+				ApDataSets.IDBCompScanning dbc = DbCompCreatorScanning.CreateDbComp(DbCompCreatorScanning.DbCompCreatorEnum.ORACLE9);
+				dbc.ServerDescr = app.Dbc.ServerDescr;
+				LoginDialog login = new LoginDialog(dbc, dbc);
 				Ui.Answer<LoginDialog>(dialog =>
 				{
 					Ui.Find<TextBox>(dialog, "textBoxBrukerNavn").Text = Db.User;
@@ -73,7 +75,7 @@ namespace DocumentScan.Tests
 					Ui.Find<Button>(dialog, "buttonOK").PerformClick();
 				});
 				Assert.Equal(DialogResult.OK, login.ShowDialog(app.View));
-				Assert.Equal(Db.User, app.Dbc.UserName);
+				Assert.Equal(Db.User, dbc.UserName);
 			});
 		}
 
@@ -85,10 +87,12 @@ namespace DocumentScan.Tests
 				App app = App.WithPatient();
 				app.NewDocument("Fra sykehuset", new DateTime(2024, 3, 1), 1);
 				app.Click("menuItemLagreSkanning");
+				int other = Db.Patient(app.Surname, "OLA", new DateTime(1971, 1, 1));
+				Db.Query("INSERT INTO appuser.SCANREP (SCANREPID, PASIENTNR, SCANDATO) VALUES (:P0, :P1, :P2)", -other, other, new DateTime(2024, 3, 1));
 				App again = new App();
 				again.ChoosePatient(app.Surname, "KARI");
 				Assert.Equal("KARI " + app.Surname, again.Status("statusBarPanelPasientNavn"));
-				Assert.Equal("Epikrise", again.Documents.Items[0].Text);
+				Assert.Equal("Epikrise", Assert.Single(again.Documents.Items.Cast<ListViewItem>()).Text);
 				Assert.Equal("Fra sykehuset", again.Documents.Items[0].SubItems[2].Text);
 			});
 		}
