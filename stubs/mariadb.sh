@@ -2,9 +2,9 @@
 # Local stand-in for the Oracle 9 server: a MariaDB server (Debian's mariadb-server) in
 # sql_mode=ORACLE on 127.0.0.1:13306, run as root with its own data folder <repo>/.db.
 # "start" starts it (installing mariadb-server if missing), waits until it answers, creates the
-# user appuser/appuser and the database appuser, and reloads 003_OracleDb9/schema.sql into a
-# freshly emptied database, so every start begins from a known state. The server's pid is kept
-# in .db/mariadbd.pid. "stop" stops that process and waits until it is gone.
+# user appuser/appuser and the database appuser, and loads 003_OracleDb9/schema.sql the first
+# time, so what was saved stays from one start to the next. The server's pid is kept in
+# .db/mariadbd.pid. "stop" stops that process and waits until it is gone.
 set -e
 
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
@@ -51,15 +51,16 @@ start)
     done
     mariadb-admin --no-defaults --socket="$SOCK" -uroot ping >/dev/null
     mariadb --no-defaults --socket="$SOCK" -uroot <<'SQL'
-DROP DATABASE IF EXISTS appuser;
-CREATE DATABASE appuser;
+CREATE DATABASE IF NOT EXISTS appuser;
 CREATE USER IF NOT EXISTS 'appuser'@'%' IDENTIFIED BY 'appuser';
 CREATE USER IF NOT EXISTS 'appuser'@'localhost' IDENTIFIED BY 'appuser';
 GRANT ALL PRIVILEGES ON appuser.* TO 'appuser'@'%';
 GRANT ALL PRIVILEGES ON appuser.* TO 'appuser'@'localhost';
 SQL
-    mariadb --no-defaults --socket="$SOCK" -uroot appuser <"$ROOT/003_OracleDb9/schema.sql"
-    echo "mariadb running on 127.0.0.1:$PORT (pid $(cat "$PIDFILE")), schema loaded"
+    if [ -z "$(mariadb --no-defaults --socket="$SOCK" -uroot -N -e "SHOW TABLES FROM appuser")" ]; then
+        mariadb --no-defaults --socket="$SOCK" -uroot appuser <"$ROOT/003_OracleDb9/schema.sql"
+    fi
+    echo "mariadb running on 127.0.0.1:$PORT (pid $(cat "$PIDFILE"))"
     ;;
 stop)
     if running; then

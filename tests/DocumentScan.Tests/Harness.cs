@@ -170,11 +170,15 @@ namespace DocumentScan.Tests
 		public readonly string IniFile = Path.GetTempFileName();
 		public readonly IDBCompScanning Dbc;
 
-		public App()
+		/// <param name="iniFile">The INI file of an earlier run; a copy of the shipped one if null.</param>
+		public App(string iniFile = null)
 		{
 			View.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), View, "MainView_Load");
 			View.Show();
-			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainView).Assembly.Location), "XYZXYZ.INI"), IniFile, true);
+			if (iniFile != null)
+				IniFile = iniFile;
+			else
+				File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MainView).Assembly.Location), "XYZXYZ.INI"), IniFile, true);
 			AMS.Profile.Ini ini = new AMS.Profile.Ini(IniFile);
 			Set("m_ini", ini);
 			Call("InitializeTwain");

@@ -192,6 +192,8 @@ namespace DocumentScan.Tests
 				app.SelectDocument(0);
 				app.Scan(120);
 				Assert.Equal(8, app.Pages[0].Image.BitsPerPixel);
+				App restarted = new App(app.IniFile);
+				Assert.Equal(8, restarted.Get<ScannerSetupController>("m_ScannerSetupController").m_BitsPerPixel);
 			});
 		}
 
@@ -245,6 +247,7 @@ namespace DocumentScan.Tests
 				app.NewDocument("", DateTime.Now, 0);
 				app.SelectDocument(0);
 				app.Scan(100, 110, 120);
+				Assert.Equal(9, app.Get<ImageList>("imageListToolbar").Images.Count);
 				app.Click("menuViewFirst");
 				Assert.Equal(0, app.Viewer.SelectedImageIndex);
 				app.Toolbar("toolbarBtnNextPage");
