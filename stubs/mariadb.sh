@@ -2,8 +2,9 @@
 # Local stand-in for the Oracle 9 server: a MariaDB server (Debian's mariadb-server) in
 # sql_mode=ORACLE on 127.0.0.1:13306, run as root with its own data folder <repo>/.db.
 # "start" starts it (installing mariadb-server if missing), waits until it answers, creates the
-# user appuser/appuser and the database appuser, and loads 003_OracleDb9/schema.sql the first
-# time, so what was saved stays from one start to the next. The server's pid is kept in
+# user appuser/appuser with its row in Oracle's user catalog SYS.ALL_USERS (USER_ID numbered by
+# the server) and the database appuser, and loads 003_OracleDb9/schema.sql the first time, so
+# what was saved stays from one start to the next. The server's pid is kept in
 # .db/mariadbd.pid. "stop" stops that process and waits until it is gone.
 set -e
 
@@ -56,6 +57,11 @@ CREATE USER IF NOT EXISTS 'appuser'@'%' IDENTIFIED BY 'appuser';
 CREATE USER IF NOT EXISTS 'appuser'@'localhost' IDENTIFIED BY 'appuser';
 GRANT ALL PRIVILEGES ON appuser.* TO 'appuser'@'%';
 GRANT ALL PRIVILEGES ON appuser.* TO 'appuser'@'localhost';
+CREATE DATABASE IF NOT EXISTS SYS;
+CREATE TABLE IF NOT EXISTS SYS.ALL_USERS (USERNAME VARCHAR2(30) PRIMARY KEY, USER_ID INT AUTO_INCREMENT UNIQUE);
+INSERT IGNORE INTO SYS.ALL_USERS (USERNAME) VALUES ('APPUSER');
+GRANT SELECT ON SYS.ALL_USERS TO 'appuser'@'%';
+GRANT SELECT ON SYS.ALL_USERS TO 'appuser'@'localhost';
 SQL
     if [ -z "$(mariadb --no-defaults --socket="$SOCK" -uroot -N -e "SHOW TABLES FROM appuser")" ]; then
         mariadb --no-defaults --socket="$SOCK" -uroot appuser <"$ROOT/003_OracleDb9/schema.sql"

@@ -35,7 +35,10 @@ namespace DocumentScan
 		/// Stays -100 until a patient is chosen.
 		/// </summary>
 		private int PasientNr = -100;
-		private int UserId= 23;
+		/// <summary>
+		/// The logged-in user's id, recorded with each new document.
+		/// </summary>
+		private int UserId { get { return dbc.UserId; } }
 		private System.Windows.Forms.MainMenu menuMain;
 		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuFileExit;
@@ -764,6 +767,7 @@ namespace DocumentScan
 					RasterCodecs RCOdecScanner = new RasterCodecs();
 
 					RCOdecScanner.Save(e.Image, ImageMemoryStream, RasterImageFormat.TifLzw, originalBitsPerPixel); 
+					RCOdecScanner.Dispose();
 
 					// The length is cast to int, so one compressed page is assumed to stay below 2
 					// GB.
@@ -902,6 +906,11 @@ namespace DocumentScan
 					if (theTwain != null)
 					{
 						theTwain.SelectSource();
+					}
+					else
+					{
+						// Without a TWAIN session there is no source to select.
+						return;
 					}
 				}
 				catch (Exception exp)
@@ -1454,6 +1463,10 @@ namespace DocumentScan
 				string errorMsg = "";
 				this.dataCntr.AddScannedDocument(docInfoForm.DocumentComment, docInfoForm.DocumentTime,
 					docInfoForm.DocumentType, this.PasientNr, this.UserId, ref errorMsg, this.dbc);
+				if (errorMsg != "")
+				{
+					Messager.ShowError(this, errorMsg);
+				}
 
 				ShowScanRepRowsInGridList();
 			}

@@ -221,11 +221,12 @@ namespace DocumentScan
 		private void SearchForPatient() 
 		{
 			string strError = "";
-			retDs = db.OraSelectPasienterMedNavn(textBoxEtterNavn.Text, textBoxForNavn.Text, ref strError);
+			ApDataSets.dsPasientInfo ds = db.OraSelectPasienterMedNavn(textBoxEtterNavn.Text, textBoxForNavn.Text, ref strError);
 			// A null result means the query failed and strError holds the message; the previous
-			// list is then left as it was.
-			if(retDs != null)
+			// list and retDs are then left as they were.
+			if(ds != null)
 			{
+				retDs = ds;
 				// Items are added in dataset order, so an item's index is its row index in retDs;
 				// LeaveModal relies on this.
 				listViewPasienter.Items.Clear();

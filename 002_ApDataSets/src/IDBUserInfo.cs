@@ -2,7 +2,7 @@ namespace ApDataSets
 {
 	/// <summary>
 	/// Holds the current user's login name, password and server description as plain settable
-	/// strings.
+	/// strings, and the database's user id of the logged-in user.
 	/// </summary>
 	public interface IDBUserInfo
 	{
@@ -12,5 +12,7 @@ namespace ApDataSets
         {get;set;}
         string ServerDescr
         {get;set;}
+        int UserId
+        {get;}
 	}
 }

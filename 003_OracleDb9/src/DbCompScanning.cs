@@ -11,6 +11,7 @@ namespace OracleDb9
         private string userName = "";
         private string passWord = "";
         private string serverDescr = "";
+        private int userId;
         private SelDbPasient selDbPasient;
         private SelDbScanning selDbScanning;
 
@@ -38,9 +39,14 @@ namespace OracleDb9
                 set { serverDescr = value; }
             }
 
+        public int UserId
+            {
+                get { return userId; }
+            }
+
         /// <summary>
-        /// Logs both parts in against Server; only when both succeed are the credentials kept,
-        /// with ServerDescr set to Server.
+        /// Logs both parts in against Server and looks up the user's id; only when all succeed are
+        /// the credentials and the id kept, with ServerDescr set to Server.
         /// </summary>
         public bool Login(string Server, string UserName, string Password, ref string ErrString)
             {
@@ -52,6 +58,12 @@ namespace OracleDb9
                     {
                     return false;
                     }
+                int id = selDbScanning.GetUserId(UserName, ref ErrString);
+                if (id < 0)
+                    {
+                    return false;
+                    }
+                this.userId = id;
                 this.UserName = UserName;
                 this.PassWord = Password;
                 this.ServerDescr = Server;

@@ -69,6 +69,9 @@ namespace OracleDb9
                   }
                 catch ( OracleException e )
                     {
+                    // Fill does not close the connection opened above; left open, the next search
+                    // could not open it again.
+                    oracleConnection1.Close();
                     ErrString = e.Message;
                     // Callers must test for null. Only OracleException is caught here; any other
                     // exception propagates.

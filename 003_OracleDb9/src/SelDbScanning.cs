@@ -23,6 +23,7 @@ namespace OracleDb9
         private OracleCommand oracleDeleteCommandScanImage;
         private OracleCommand oracleCommandSeqScanRep;
         private OracleCommand oracleCommandSeqScanImage;
+        private OracleCommand oracleCommandUserId;
         private System.ComponentModel.Container components = null;
 
         private string OracleNativeConnection = "";    //Oracle native connection streng
@@ -122,6 +123,19 @@ namespace OracleDb9
                 return GetNextId(oracleCommandSeqScanImage, ref ErrString);
             }
 
+        /// <summary>
+        /// The id that Oracle gave the user UserName (SYS.ALL_USERS.USER_ID), or -1 with the Oracle
+        /// message in ErrString.
+        /// </summary>
+        public int GetUserId(string UserName, ref string ErrString)
+            {
+                oracleCommandUserId.Parameters[0].Value = UserName;
+                return GetNextId(oracleCommandUserId, ref ErrString);
+            }
+
+        /// <summary>
+        /// Runs a query that gives one number, such as the next value of a sequence.
+        /// </summary>
         private int GetNextId(OracleCommand SeqCommand, ref string ErrString)
             {
                 int NextId = -1;
@@ -208,6 +222,7 @@ namespace OracleDb9
                 this.oracleDeleteCommandScanImage = new System.Data.OracleClient.OracleCommand();
                 this.oracleCommandSeqScanRep = new System.Data.OracleClient.OracleCommand();
                 this.oracleCommandSeqScanImage = new System.Data.OracleClient.OracleCommand();
+                this.oracleCommandUserId = new System.Data.OracleClient.OracleCommand();
             // 
             // oracleConnection1
             // 
@@ -336,6 +351,12 @@ WHERE
             // 
                 this.oracleCommandSeqScanImage.CommandText = "SELECT appuser.SEQ_SCANIMAGE.NEXTVAL FROM DUAL";
                 this.oracleCommandSeqScanImage.Connection = this.oracleConnection1;
+            // 
+            // oracleCommandUserId
+            // 
+                this.oracleCommandUserId.CommandText = "SELECT USER_ID FROM SYS.ALL_USERS WHERE USERNAME = UPPER(:USERNAME)";
+                this.oracleCommandUserId.Connection = this.oracleConnection1;
+                this.oracleCommandUserId.Parameters.Add(new OracleParameter(":USERNAME", OracleType.VarChar, 30, "USERNAME"));
 
         }
         #endregion //Component Designer generated code

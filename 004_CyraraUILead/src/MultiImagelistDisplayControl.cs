@@ -175,6 +175,7 @@ namespace Cyrara.UI.Lead
             ctrl.Enter -= new EventHandler(rasterImageViewer_Enter);
             ctrl.MouseHover -= new EventHandler(rasterImageViewer_Enter);
             this.Controls.Remove(ctrl);
+            ctrl.Dispose();
 
             if (DoUpdate)
             {
@@ -402,6 +403,12 @@ namespace Cyrara.UI.Lead
 
         private void RasterImagePrinterTest()
         {
+            // Nothing is printed, and no preview shown, while no image is loaded.
+            if (list.Count == 0)
+            {
+                return;
+            }
+
             // Create and initialize a PrintDocument object
             PrintDocument printDocument = new PrintDocument();
 
@@ -414,6 +421,8 @@ namespace Cyrara.UI.Lead
 
             // Show the Print Preview dialog box
             printPreviewDialog.ShowDialog(this);
+            printPreviewDialog.Dispose();
+            printDocument.Dispose();
 
             // Reset the page number
             m_PrintPageNumber = 0;
@@ -432,7 +441,7 @@ namespace Cyrara.UI.Lead
             printer.PaintProperties = RasterPaintProperties.Default;
 
             // Each PrintPage call prints the viewer at m_PrintPageNumber. This needs at least one
-            // image in list.
+            // image in list, which RasterImagePrinterTest makes sure of.
             RasterImageViewer rasterImageViewer = list[m_PrintPageNumber];
 
             // Print the image
@@ -452,6 +461,8 @@ namespace Cyrara.UI.Lead
 
             RectangleF rectangleF = new RectangleF(xvalue, yvalue, width, height);
             e.Graphics.DrawString(text, font, solidBrush, rectangleF);
+            font.Dispose();
+            solidBrush.Dispose();
 
             // Increment the page number
             m_PrintPageNumber++;

@@ -95,15 +95,20 @@ namespace DocumentScan.Tests
 				if (answers.Count > 0 && answers.Peek().Key(f))
 				{
 					Action<Form> answer = answers.Dequeue().Value;
-					try
+					// Answered from the dialog's own message loop, not from this timer's tick, so that
+					// a message box the answer opens is answered in turn.
+					f.BeginInvoke(new MethodInvoker(() =>
 					{
-						answer(f);
-					}
-					catch (Exception e)
-					{
-						failure = failure ?? e;
-						f.DialogResult = DialogResult.Cancel;
-					}
+						try
+						{
+							answer(f);
+						}
+						catch (Exception e)
+						{
+							failure = failure ?? e;
+							f.DialogResult = DialogResult.Cancel;
+						}
+					}));
 					return;
 				}
 				if (!unanswered.ContainsKey(f))

@@ -88,12 +88,38 @@ namespace DocumentScan.Tests
 				app.NewDocument("Fra sykehuset", new DateTime(2024, 3, 1), 1);
 				app.Click("menuItemLagreSkanning");
 				int other = Db.Patient(app.Surname, "OLA", new DateTime(1971, 1, 1));
-				Db.Query("INSERT INTO appuser.SCANREP (SCANREPID, PASIENTNR, SCANDATO) VALUES (:P0, :P1, :P2)", -other, other, new DateTime(2024, 3, 1));
+				Db.Query("INSERT INTO appuser.SCANREP (SCANREPID, PASIENTNR, SCANDATO, DOKTYPE) VALUES (:P0, :P1, :P2, 0)", -other, other, new DateTime(2024, 3, 1));
 				App again = new App();
 				again.ChoosePatient(app.Surname, "KARI");
 				Assert.Equal("KARI " + app.Surname, again.Status("statusBarPanelPasientNavn"));
 				Assert.Equal("Epikrise", Assert.Single(again.Documents.Items.Cast<ListViewItem>()).Text);
 				Assert.Equal("Fra sykehuset", again.Documents.Items[0].SubItems[2].Text);
+				// A failed search leaves the earlier list to choose from, and the next search works.
+				Ui.Answer<VelgPasient>(dialog =>
+				{
+					TextBox surname = Ui.Find<TextBox>(dialog, "textBoxEtterNavn");
+					surname.Text = app.Surname;
+					surname.Focus();
+					App.PressEnter(dialog, surname);
+					Db.Query("ALTER TABLE appuser.PASIENT_NR RENAME TO appuser.PASIENT_NR_BORTE");
+					Ui.AnswerMessage(DialogResult.OK);
+					try
+					{
+						App.PressEnter(dialog, surname);
+					}
+					finally
+					{
+						Db.Query("ALTER TABLE appuser.PASIENT_NR_BORTE RENAME TO appuser.PASIENT_NR");
+					}
+					ListView list = Ui.Find<ListView>(dialog, "listViewPasienter");
+					list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "OLA").Selected = true;
+					list.Focus();
+					App.PressEnter(dialog, list);
+				});
+				again.Click("menuItemVelgPasient");
+				Assert.Equal("OLA " + app.Surname, again.Status("statusBarPanelPasientNavn"));
+				again.ChoosePatient(app.Surname, "KARI");
+				Assert.Equal("KARI " + app.Surname, again.Status("statusBarPanelPasientNavn"));
 			});
 		}
 
@@ -115,6 +141,9 @@ namespace DocumentScan.Tests
 				ListViewItem item = app.Documents.Items[0];
 				Assert.Equal(new[] { "Henvisning", time.ToString(), "Henvisning fra lege" },
 					item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray());
+				app.Click("menuItemLagreSkanning");
+				Assert.Equal(Db.Query("SELECT USER_ID FROM SYS.ALL_USERS WHERE USERNAME = 'APPUSER'").Rows[0][0].ToString(),
+					Db.Query("SELECT USERID FROM appuser.SCANREP WHERE PASIENTNR = :P0", app.PatientId).Rows[0][0].ToString());
 			});
 		}
 
@@ -353,6 +382,8 @@ namespace DocumentScan.Tests
 			Ui.Run(() =>
 			{
 				App app = App.WithPatient();
+				// With no page there is nothing to print, and no preview is shown.
+				app.Viewer.ContextMenuStrip.Items.Cast<ToolStripMenuItem>().First(i => i.Text == "Print").PerformClick();
 				app.NewDocument("", DateTime.Now, 0);
 				app.SelectDocument(0);
 				app.Scan(100, 100, 100);
