@@ -6,5 +6,5 @@ source "$(dirname "$0")/services.sh"
 install_and_build
 start_services
 trap stop_services EXIT
-cd "$root/001_DocumentScan/bin/Debug"
+cd "$root/DocumentScan/bin/Debug"
 mono DocumentScan.exe

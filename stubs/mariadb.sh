@@ -3,7 +3,7 @@
 # sql_mode=ORACLE on 127.0.0.1:13306, run as root with its own data folder <repo>/.db.
 # "start" starts it (installing mariadb-server if missing), waits until it answers, creates the
 # user appuser/appuser with its row in Oracle's user catalog SYS.ALL_USERS (USER_ID numbered by
-# the server) and the database appuser, and loads 003_OracleDb9/schema.sql the first time, so
+# the server) and the database appuser, and loads OracleDb9/schema.sql the first time, so
 # what was saved stays from one start to the next. The server's pid is kept in
 # .db/mariadbd.pid. "stop" stops that process and waits until it is gone.
 set -e
@@ -64,7 +64,7 @@ GRANT SELECT ON SYS.ALL_USERS TO 'appuser'@'%';
 GRANT SELECT ON SYS.ALL_USERS TO 'appuser'@'localhost';
 SQL
     if [ -z "$(mariadb --no-defaults --socket="$SOCK" -uroot -N -e "SHOW TABLES FROM appuser")" ]; then
-        mariadb --no-defaults --socket="$SOCK" -uroot appuser <"$ROOT/003_OracleDb9/schema.sql"
+        mariadb --no-defaults --socket="$SOCK" -uroot appuser <"$ROOT/OracleDb9/schema.sql"
     fi
     echo "mariadb running on 127.0.0.1:$PORT (pid $(cat "$PIDFILE"))"
     ;;
