@@ -28,7 +28,7 @@ namespace DocumentScan
 		private bool ScanningStarted = false;
 
 		private AMS.Profile.Ini m_ini;
-		private DocumentScanDataControntroller dataCntr = null;
+		private DocumentScanDataController dataCntr = null;
 		private TwainSession theTwain;
 		private ApDataSets.dsPasientInfo.PASIENT_NRRow SelectedPatientRow = null;
 		/// <summary>
@@ -746,7 +746,7 @@ namespace DocumentScan
 			}
 			// dataCntr stays null until this point, which is why CheckIfChangesShouldBeSaved tests
 			// it for null.
-			dataCntr = new DocumentScanDataControntroller(dbc);
+			dataCntr = new DocumentScanDataController(dbc);
 			this.VelgPasient();
 		}
 

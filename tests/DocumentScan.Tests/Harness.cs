@@ -193,7 +193,7 @@ namespace DocumentScan.Tests
 			if (!Dbc.Login(Dbc.ServerDescr, Db.User, Db.Password, ref error))
 				throw new Exception(error);
 			Set("dbc", Dbc);
-			Set("dataCntr", new DocumentScanDataControntroller(Dbc));
+			Set("dataCntr", new DocumentScanDataController(Dbc));
 		}
 
 		static FieldInfo Field(string name)

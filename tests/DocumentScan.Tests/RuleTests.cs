@@ -93,7 +93,7 @@ namespace DocumentScan.Tests
 				Ui.AnswerMessage(DialogResult.OK, text => message = text);
 				app.Click("menuItemLagreSkanning");
 				Assert.Contains("Duplicate", message);
-				Assert.True(app.Get<DocumentScanDataControntroller>("dataCntr").HasChanges());
+				Assert.True(app.Get<DocumentScanDataController>("dataCntr").HasChanges());
 			});
 		}
 

@@ -13,12 +13,12 @@ namespace DocumentScan
 	/// documents ordered by date, oldest first, equal dates by id. A page's index is its position
 	/// in the document, from 0; SIDENR holds it from 1.
 	/// </summary>
-	public class DocumentScanDataControntroller
+	public class DocumentScanDataController
 	{
 		private IDBCompScanning m_Db;
 		private dsScannedImages m_Ds = new dsScannedImages();
 
-		public DocumentScanDataControntroller(IDBCompScanning db)
+		public DocumentScanDataController(IDBCompScanning db)
 		{
 			m_Db = db;
 		}
