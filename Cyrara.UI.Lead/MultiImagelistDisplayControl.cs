@@ -169,9 +169,9 @@ namespace Cyrara.UI.Lead
         }
         public void DeleteImage(int index, bool DoUpdate)
         {
-            Control ctrl = (Control)list[index];
+            RasterImageViewer ctrl = list[index];
 
-            list.Remove((RasterImageViewer)ctrl);
+            list.Remove(ctrl);
             ctrl.Enter -= new EventHandler(rasterImageViewer_Enter);
             ctrl.MouseHover -= new EventHandler(rasterImageViewer_Enter);
             this.Controls.Remove(ctrl);
@@ -218,8 +218,6 @@ namespace Cyrara.UI.Lead
 
         private void AdjustRasterImageViewerSizes()
         {
-            Point location = this.Location;
-            Point autoOffset = this.AutoScrollOffset;
             Point autoPos = this.AutoScrollPosition;
 
             // AutoScrollPosition is zero or negative once scrolled, so starting here lays the

@@ -777,7 +777,6 @@ namespace DocumentScan
 					// are copied out.
 					ImageMemoryStream.Position = 0;
 					ImageMemoryStream.Read(ImageBuffer, 0, ImageLength);
-					int scanLength = ImageBuffer.Length;
 
 					// Store the new raster image in the MultiImagelist Raster image list
 					dataCntr.AddCompressedImage(GetDocumentIndexSelected(), ImageBuffer,  ImageLength, PasientNr);
@@ -832,7 +831,6 @@ namespace DocumentScan
 					ScanningStarted = true;
 					if (theTwain != null)
 					{
-						ScanningStarted = true;
 						// Scanner settings are applied before each acquire. m_ShowTwainDialog
 						// decides whether the driver's own dialog is shown. The acquire is modal
 						// either way.
@@ -1070,9 +1068,7 @@ namespace DocumentScan
 		{
 			if (multiImagelistDisplayControl1.ImageCount > 0)
 			{
-				bool byes = multiImagelistDisplayControl1.ImageCount > 0;
-
-				menuItemZoom.Visible =          byes;
+				menuItemZoom.Visible =          true;
 				menuItemModeNormal.Checked =    multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.None;
 				menuItemModeStretch.Checked =   multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.Stretch;
 				menuItemModeFit.Checked =       multiImagelistDisplayControl1.SizeMode == RasterPaintSizeMode.Fit;
