@@ -396,10 +396,10 @@ namespace Cyrara.UI.Lead
 
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RasterImagePrinterTest();
+            ShowPrintPreview();
         }
 
-        private void RasterImagePrinterTest()
+        private void ShowPrintPreview()
         {
             // Nothing is printed, and no preview shown, while no image is loaded.
             if (list.Count == 0)
@@ -439,7 +439,7 @@ namespace Cyrara.UI.Lead
             printer.PaintProperties = RasterPaintProperties.Default;
 
             // Each PrintPage call prints the viewer at m_PrintPageNumber. This needs at least one
-            // image in list, which RasterImagePrinterTest makes sure of.
+            // image in list, which ShowPrintPreview makes sure of.
             RasterImageViewer rasterImageViewer = list[m_PrintPageNumber];
 
             // Print the image

@@ -290,17 +290,17 @@ namespace DocumentScan
 			{
 				// Get the client rectangle of ListView.
 				Rectangle rcLV = ListVw.ClientRectangle;
-				int iTotalWidth =  ListVw.Columns.Count;
-				int icolWith = 0;
+				int iColumnCount =  ListVw.Columns.Count;
+				int iColWidth = 0;
 				
 				//skipp last column
-				for(int iLoop = 0; iLoop < iTotalWidth-1; iLoop++ )
+				for(int iLoop = 0; iLoop < iColumnCount-1; iLoop++ )
 				{
-					icolWith += ListVw.Columns[iLoop].Width;
+					iColWidth += ListVw.Columns[iLoop].Width;
 				}
  
-				icolWith = rcLV.Right - (rcLV.Left +icolWith);
-				ListVw.Columns[iTotalWidth-1].Width = icolWith ;
+				iColWidth = rcLV.Right - (rcLV.Left +iColWidth);
+				ListVw.Columns[iColumnCount-1].Width = iColWidth ;
  
  
 			}

@@ -112,7 +112,7 @@ namespace OracleDb9
         /// </summary>
         public int GetNextScanRepId(ref string ErrString)
             {
-                return GetNextId(oracleCommandSeqScanRep, ref ErrString);
+                return GetNumber(oracleCommandSeqScanRep, ref ErrString);
             }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace OracleDb9
         /// </summary>
         public int GetNextScanImageId(ref string ErrString)
             {
-                return GetNextId(oracleCommandSeqScanImage, ref ErrString);
+                return GetNumber(oracleCommandSeqScanImage, ref ErrString);
             }
 
         /// <summary>
@@ -130,20 +130,20 @@ namespace OracleDb9
         public int GetUserId(string UserName, ref string ErrString)
             {
                 oracleCommandUserId.Parameters[0].Value = UserName;
-                return GetNextId(oracleCommandUserId, ref ErrString);
+                return GetNumber(oracleCommandUserId, ref ErrString);
             }
 
         /// <summary>
         /// Runs a query that gives one number, such as the next value of a sequence.
         /// </summary>
-        private int GetNextId(OracleCommand SeqCommand, ref string ErrString)
+        private int GetNumber(OracleCommand NumberCommand, ref string ErrString)
             {
-                int NextId = -1;
+                int Number = -1;
 
                 try
                   {
                     oracleConnection1.Open();
-                    NextId = Convert.ToInt32(SeqCommand.ExecuteScalar());
+                    Number = Convert.ToInt32(NumberCommand.ExecuteScalar());
                   }
                 catch ( OracleException e )
                     {
@@ -153,7 +153,7 @@ namespace OracleDb9
                     {
                     oracleConnection1.Close();
                     }
-            return NextId;
+            return Number;
 
             }
 
