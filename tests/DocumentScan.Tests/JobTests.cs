@@ -19,7 +19,7 @@ namespace DocumentScan.Tests
 	public class JobTests
 	{
 		[Fact]
-		public void Job01_StartShowsLicenceDialogAndAvbrytEndsTheProgram()
+		public void StartShowsLicenceDialogAndAvbrytEndsTheProgram()
 		{
 			Ui.Run(() =>
 			{
@@ -36,7 +36,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job02_LicenceStatusShowsTheExpiredLicence()
+		public void LicenceStatusShowsTheExpiredLicence()
 		{
 			Ui.Run(() =>
 			{
@@ -56,7 +56,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job03_LoginKeepsTheDialogOpenOnAWrongPasswordAndGoesOnWithTheRightOne()
+		public void LoginKeepsTheDialogOpenOnAWrongPasswordAndGoesOnWithTheRightOne()
 		{
 			Ui.Run(() =>
 			{
@@ -80,7 +80,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job04_ChoosingAPatientShowsTheNameAndTheDocuments()
+		public void ChoosingAPatientShowsTheNameAndTheDocuments()
 		{
 			Ui.Run(() =>
 			{
@@ -124,7 +124,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job05_NewDocumentIsListedWithTypeDateAndComment()
+		public void NewDocumentIsListedWithTypeDateAndComment()
 		{
 			Ui.Run(() =>
 			{
@@ -148,7 +148,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job06_EditingTheDateMovesTheDocumentAndSelectsIt()
+		public void EditingTheDateMovesTheDocumentAndSelectsIt()
 		{
 			Ui.Run(() =>
 			{
@@ -169,7 +169,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job07_RemovingADocumentRemovesItsPagesFromTheDatabase()
+		public void RemovingADocumentRemovesItsPagesFromTheDatabase()
 		{
 			Ui.Run(() =>
 			{
@@ -189,7 +189,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job08_SelectingTheScannerEnablesScanningIntoTheSelectedDocument()
+		public void SelectingTheScannerEnablesScanningIntoTheSelectedDocument()
 		{
 			Ui.Run(() =>
 			{
@@ -205,7 +205,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job09_ScannerSetupIsSavedToTheIniFileAndUsedForTheNextScan()
+		public void ScannerSetupIsSavedToTheIniFileAndUsedForTheNextScan()
 		{
 			Ui.Run(() =>
 			{
@@ -227,7 +227,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job10_ScannedPagesAreStoredAsLzwTiffAndShown()
+		public void ScannedPagesAreStoredAsLzwTiffAndShown()
 		{
 			Ui.Run(() =>
 			{
@@ -250,7 +250,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job11_SelectingADocumentShowsItsPages()
+		public void SelectingADocumentShowsItsPages()
 		{
 			Ui.Run(() =>
 			{
@@ -268,7 +268,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job12_PageNavigationMovesTheSelectionAndEnablesTheMenuAndToolbar()
+		public void PageNavigationMovesTheSelectionAndEnablesTheMenuAndToolbar()
 		{
 			Ui.Run(() =>
 			{
@@ -292,7 +292,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job13_ZoomAndDisplayModeChangeTheLayoutAndTheCheckedMode()
+		public void ZoomAndDisplayModeChangeTheLayoutAndTheCheckedMode()
 		{
 			Ui.Run(() =>
 			{
@@ -321,7 +321,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job14_RemovingPageTwoKeepsPagesOneAndThreeInOrder()
+		public void RemovingPageTwoKeepsPagesOneAndThreeInOrder()
 		{
 			Ui.Run(() =>
 			{
@@ -342,7 +342,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job15_SavedChangesAreThereWhenThePatientIsReadAgain()
+		public void SavedChangesAreThereWhenThePatientIsReadAgain()
 		{
 			Ui.Run(() =>
 			{
@@ -360,7 +360,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job16_UnsavedChangesAreOfferedForSavingBeforeAnotherPatientAndBeforeClosing()
+		public void UnsavedChangesAreOfferedForSavingBeforeAnotherPatientAndBeforeClosing()
 		{
 			Ui.Run(() =>
 			{
@@ -377,7 +377,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job17_PrintPreviewHasEachPageWithItsOwnFooter()
+		public void PrintPreviewHasEachPageWithItsOwnFooter()
 		{
 			Ui.Run(() =>
 			{
@@ -408,7 +408,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job18_ImageFilesLoadIntoTheViewer()
+		public void ImageFilesLoadIntoTheViewer()
 		{
 			Ui.Run(() =>
 			{
@@ -424,7 +424,7 @@ namespace DocumentScan.Tests
 		}
 
 		[Fact]
-		public void Job19_ExitSavesOnRequestAndShutsDown()
+		public void ExitSavesOnRequestAndShutsDown()
 		{
 			Ui.Run(() =>
 			{
